@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Removes its own object when DesTRoy is called.
+/// </summary>
+public class DesTRoyGameOBJ : MonoBehaviour
+{
+    public void DesTRoy()
+    {
+        Destroy(gameObject);
+    }
+}
