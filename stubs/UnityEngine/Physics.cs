@@ -1,0 +1,114 @@
+// Stand-in for the game engine (not the engine's code): plain physics with axis-aligned boxes, no
+// solver and no gravity, as far as the game's scripts and the example use it.
+using System;
+
+namespace UnityEngine
+{
+    public class Collider : Behaviour
+    {
+        public bool isTrigger;
+        internal virtual Vector3 Size { get { return new Vector3(1, 1, 1); } }
+        internal virtual Vector3 Center { get { return Vector3.zero; } }
+        internal Vector3 Min { get { return transform.position + Center - Size / 2; } }
+        internal Vector3 Max { get { return transform.position + Center + Size / 2; } }
+        internal bool Overlaps(Collider o)
+        {
+            Vector3 a = Min, b = Max, c = o.Min, d = o.Max;
+            return a.x < d.x && b.x > c.x && a.y < d.y && b.y > c.y && a.z < d.z && b.z > c.z;
+        }
+        /// <summary>Distance along the ray to the box, or -1; a ray starting inside does not hit.</summary>
+        internal float Cast(Ray ray)
+        {
+            float near = 0, far = float.MaxValue;
+            float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+            float[] lo = { Min.x, Min.y, Min.z }, hi = { Max.x, Max.y, Max.z };
+            bool inside = true;
+            for (int i = 0; i < 3; i++)
+            {
+                if (o[i] <= lo[i] || o[i] >= hi[i]) inside = false;
+                if (Math.Abs(d[i]) < 1e-9f) { if (o[i] < lo[i] || o[i] > hi[i]) return -1; continue; }
+                float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
+                near = Math.Max(near, Math.Min(t1, t2));
+                far = Math.Min(far, Math.Max(t1, t2));
+            }
+            return inside || near > far ? -1 : near;
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = new Vector3(1, 1, 1);
+        internal override Vector3 Size { get { return size; } }
+        internal override Vector3 Center { get { return center; } }
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f, height = 2f;
+        internal override Vector3 Size { get { return new Vector3(2 * radius, Math.Max(height, 2 * radius), 2 * radius); } }
+        internal override Vector3 Center { get { return center; } }
+    }
+
+    public class MeshCollider : Collider
+    {
+        public bool convex;
+    }
+
+    public class Collision
+    {
+        public Collider collider;
+        public GameObject gameObject { get { return collider.gameObject; } }
+        internal Collision(Collider c) { collider = c; }
+    }
+
+    [Flags]
+    public enum RigidbodyConstraints
+    {
+        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
+        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public RigidbodyConstraints constraints;
+        internal void Move(float dt)
+        {
+            Vector3 v = velocity * dt;
+            if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
+            if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
+            if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
+            transform.position = transform.position + v;
+        }
+    }
+
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.MaxValue, ~0); }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, ~0); }
+        /// <summary>The nearest enabled collider of an active object on a layer in the mask, triggers included.</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
+        {
+            hit = new RaycastHit();
+            float best = float.MaxValue;
+            foreach (var g in Engine.objects)
+            {
+                if (!g.live || (layerMask & (1 << g.layer)) == 0 || !g.activeInHierarchy) continue;
+                foreach (var c in g.components)
+                {
+                    if (!(c is Collider col) || !col.enabled) continue;
+                    float t = col.Cast(ray);
+                    if (t >= 0 && t <= maxDistance && t < best)
+                    {
+                        best = t;
+                        hit.collider = col;
+                        hit.point = ray.origin + ray.direction * t;
+                    }
+                }
+            }
+            return hit.collider != null;
+        }
+    }
+}
