@@ -63,8 +63,9 @@ public class Enemy_Slime : MonoBehaviour
             targetPlayer = null;
         }
         #region 生成小怪
-        // Dead makes the split happen once, although enemy.IsDead stays true on later frames.
-        if (enemy.IsDead && !Dead)
+        // Dead makes the split happen once, although enemy.IsDead stays true on later frames; the
+        // smallest size has nothing smaller to split into.
+        if (enemy.IsDead && !Dead && type != Type.small)
         {
             // Between z 9 and 15 it spawns one slime 2 units either side; nearer an edge it spawns
             // only on the inward side. At exactly 9 or 15 nothing spawns.

@@ -50,6 +50,13 @@ public class Sun : MonoBehaviour
             Destroy(gameObject);
         }     
 
+        // A left click on the token picks it, unless that click is planting.
+        RaycastHit hit;
+        if (Input.GetMouseButtonDown(0) && !Player_Steve.Instance.isSelectSun && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) && hit.collider.gameObject == gameObject)
+        {
+            Pick = true;
+        }
+
         // CanPick guards both pickup paths so a token is counted once.
         if (Pick && CanPick)
         {
