@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 
 namespace UnityEngine
@@ -12,6 +13,10 @@ namespace UnityEngine
     {
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<GameObject> built = new List<GameObject>();
+        internal static List<Collider> colliders = new List<Collider>();
+        internal static List<Rigidbody> bodies = new List<Rigidbody>();
+        static List<MonoBehaviour> pending = new List<MonoBehaviour>();
+        static readonly Dictionary<Type, bool> receivers = new Dictionary<Type, bool>();
         internal static bool building;
         internal static List<(Object obj, float due)> destroys = new List<(Object, float)>();
         internal static List<(MonoBehaviour target, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
@@ -31,7 +36,7 @@ namespace UnityEngine
             if (Time.timeScale > 0)
             {
                 foreach (var b in Behaviours()) { Begin(b); Call(b, "FixedUpdate"); }
-                foreach (var g in Live()) { var rb = g.GetComponent<Rigidbody>(); if (rb != null) rb.Move(Time.deltaTime); }
+                foreach (var rb in bodies.ToArray()) if (rb.gameObject.live && rb.gameObject.activeInHierarchy) rb.Move(Time.deltaTime);
                 Contacts();
             }
             foreach (var b in Behaviours()) { Begin(b); Call(b, "Update"); }
@@ -48,7 +53,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in objects.ToArray()) DestroyNow(g);
-            invokes.Clear(); destroys.Clear(); contacts.Clear(); Errors.Clear(); AudioSource.Played.Clear();
+            invokes.Clear(); destroys.Clear(); pending.Clear(); contacts.Clear(); Errors.Clear(); AudioSource.Played.Clear();
             Time.clock = 0; Time.timeScale = 1; sceneRequest = -1;
             Input.Clear();
         }
@@ -76,18 +81,21 @@ namespace UnityEngine
 
         static void StartPending()
         {
-            bool any = true;
-            while (any)
-            {
-                any = false;
-                foreach (var b in Behaviours()) if (b.awoken && !b.started) { Begin(b); any = true; }
-            }
+            while (pending.Any(Running))
+                foreach (var b in pending.Where(Running).ToList()) Begin(b);
         }
         static void Begin(MonoBehaviour b)
         {
             if (b.started || !b.awoken) return;
             b.started = true;
+            pending.Remove(b);
             Call(b, "Start");
+        }
+
+        internal static void Register(Component c)
+        {
+            if (c is Collider col) colliders.Add(col);
+            if (c is Rigidbody rb) bodies.Add(rb);
         }
 
         internal static void Wake(List<GameObject> list)
@@ -102,7 +110,7 @@ namespace UnityEngine
         internal static void WakeComponent(Component c)
         {
             if (!(c is MonoBehaviour b) || !c.gameObject.activeInHierarchy) return;
-            if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
+            if (!b.awoken) { b.awoken = true; pending.Add(b); Call(b, "Awake"); }
             if (b.enabled) Call(b, "OnEnable");
         }
 
@@ -115,15 +123,28 @@ namespace UnityEngine
             return methods[(t, name)] = m;
         }
 
+        static readonly Dictionary<(Type, string), Action<Component, object>> calls = new Dictionary<(Type, string), Action<Component, object>>();
+
         /// <summary>Calls a script's method by name, as messages and animation events do.</summary>
         internal static void Call(Component target, string name, object arg = null)
         {
-            var m = Method(target.GetType(), name);
-            if (m == null) return;
-            try { m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null); }
-            catch (TargetInvocationException e)
+            var key = (target.GetType(), name);
+            if (!calls.TryGetValue(key, out var call))
             {
-                var x = e.InnerException;
+                var m = Method(key.Item1, name);
+                if (m != null)
+                {
+                    var t = Expression.Parameter(typeof(Component));
+                    var a = Expression.Parameter(typeof(object));
+                    var ps = m.GetParameters().Select(p => Expression.Convert(a, p.ParameterType));
+                    call = Expression.Lambda<Action<Component, object>>(Expression.Call(Expression.Convert(t, key.Item1), m, ps), t, a).Compile();
+                }
+                calls[key] = call;
+            }
+            if (call == null) return;
+            try { call(target, arg); }
+            catch (Exception x)
+            {
                 string msg = x.GetType().Name + ": " + x.Message + " (" + target.GetType().Name + "." + name + ")";
                 Errors.Add(msg);
                 Console.WriteLine(msg);
@@ -138,22 +159,26 @@ namespace UnityEngine
         static bool Receives(GameObject g)
         {
             foreach (var c in g.components)
-                if (c is MonoBehaviour && (Method(c.GetType(), "OnTriggerEnter") != null || Method(c.GetType(), "OnTriggerExit") != null
-                    || Method(c.GetType(), "OnCollisionEnter") != null)) return true;
+            {
+                var t = c.GetType();
+                if (!receivers.TryGetValue(t, out bool r))
+                    receivers[t] = r = c is MonoBehaviour && (Method(t, "OnTriggerEnter") != null || Method(t, "OnTriggerExit") != null || Method(t, "OnCollisionEnter") != null);
+                if (r) return true;
+            }
             return false;
         }
 
         static void Contacts()
         {
-            var all = new List<Collider>();
-            foreach (var g in Live()) foreach (var c in g.components) if (c is Collider col && col.enabled) all.Add(col);
+            var all = colliders.Where(c => c.enabled && c.gameObject.live && c.gameObject.activeInHierarchy).ToList();
+            foreach (var c in all) c.Measure();
             var now = new Dictionary<long, (Collider, Collider)>();
             foreach (var a in all)
             {
                 if (!Receives(a.gameObject)) continue;
                 foreach (var b in all)
                 {
-                    if (a == b || a.transform.root == b.transform.root || !a.Overlaps(b)) continue;
+                    if (ReferenceEquals(a, b) || !a.Overlaps(b) || ReferenceEquals(a.transform.root, b.transform.root)) continue;
                     long key = a.id < b.id ? ((long)a.id << 32) | (uint)b.id : ((long)b.id << 32) | (uint)a.id;
                     now[key] = a.id < b.id ? (a, b) : (b, a);
                 }
@@ -200,6 +225,9 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
             }
             else obj.destroyed = true;
+            colliders.RemoveAll(c => c.destroyed);
+            bodies.RemoveAll(c => c.destroyed);
+            pending.RemoveAll(c => c.destroyed);
         }
     }
 

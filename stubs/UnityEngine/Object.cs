@@ -58,6 +58,7 @@ namespace UnityEngine
             var made = new List<GameObject>();
             GameObject copy = CopyTree(src, parent, map, made);
             foreach (var pair in map) CopyFields(pair.Key, pair.Value, map);
+            copy.name = src.name + "(Clone)";
             foreach (var go in made) foreach (var c in go.components) (c as ICopied)?.AfterCopy(map);
             Engine.Wake(made);
             return original is GameObject ? copy as T : map[original] as T;
@@ -65,7 +66,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<GameObject> made)
         {
-            var go = new GameObject(parent == null && map.Count == 0 ? src.name + "(Clone)" : src.name, true);
+            var go = new GameObject(src.name, true);
             made.Add(go);
             map[src] = go;
             map[src.transform] = go.transform;
@@ -76,6 +77,7 @@ namespace UnityEngine
                 var nc = (Component)Activator.CreateInstance(c.GetType());
                 nc.gameObject = go;
                 go.components.Add(nc);
+                Engine.Register(nc);
                 map[c] = nc;
             }
             foreach (var child in src.transform.children.ToArray()) CopyTree(child.gameObject, go.transform, map, made);
@@ -89,7 +91,7 @@ namespace UnityEngine
             list = new List<FieldInfo>();
             for (Type b = t; b != null && b != typeof(object); b = b.BaseType)
                 foreach (var f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized) list.Add(f);
+                    if ((f.Attributes & FieldAttributes.NotSerialized) == 0) list.Add(f);
             return fieldCache[t] = list;
         }
 
@@ -184,6 +186,7 @@ namespace UnityEngine
             var c = new T();
             c.gameObject = this;
             components.Add(c);
+            Engine.Register(c);
             if (!Engine.building && live && awake && activeInHierarchy) Engine.WakeComponent(c);
             return c;
         }

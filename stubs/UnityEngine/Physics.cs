@@ -9,29 +9,44 @@ namespace UnityEngine
         public bool isTrigger;
         internal virtual Vector3 Size { get { return new Vector3(1, 1, 1); } }
         internal virtual Vector3 Center { get { return Vector3.zero; } }
-        internal Vector3 Min { get { return transform.position + Center - Size / 2; } }
-        internal Vector3 Max { get { return transform.position + Center + Size / 2; } }
+        internal void Bounds(out Vector3 min, out Vector3 max)
+        {
+            Vector3 c = transform.position + Center, h = Size / 2;
+            min = c - h;
+            max = c + h;
+        }
+        [NonSerialized] Vector3 lo, hi;
+        internal void Measure() { Bounds(out lo, out hi); }
+        /// <summary>Whether the boxes measured this frame overlap.</summary>
         internal bool Overlaps(Collider o)
         {
-            Vector3 a = Min, b = Max, c = o.Min, d = o.Max;
+            Vector3 a = lo, b = hi, c = o.lo, d = o.hi;
             return a.x < d.x && b.x > c.x && a.y < d.y && b.y > c.y && a.z < d.z && b.z > c.z;
         }
         /// <summary>Distance along the ray to the box, or -1; a ray starting inside does not hit.</summary>
         internal float Cast(Ray ray)
         {
+            Bounds(out Vector3 lo, out Vector3 hi);
             float near = 0, far = float.MaxValue;
-            float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
-            float[] lo = { Min.x, Min.y, Min.z }, hi = { Max.x, Max.y, Max.z };
-            bool inside = true;
-            for (int i = 0; i < 3; i++)
+            bool inside = Axis(ray.origin.x, ray.direction.x, lo.x, hi.x, ref near, ref far)
+                & Axis(ray.origin.y, ray.direction.y, lo.y, hi.y, ref near, ref far)
+                & Axis(ray.origin.z, ray.direction.z, lo.z, hi.z, ref near, ref far);
+            return inside || near > far ? -1 : near;
+        }
+        /// <summary>Narrows the ray's span inside the slab of one axis; tells whether the origin lies strictly inside it.</summary>
+        static bool Axis(float o, float d, float lo, float hi, ref float near, ref float far)
+        {
+            if (Math.Abs(d) < 1e-9f)
             {
-                if (o[i] <= lo[i] || o[i] >= hi[i]) inside = false;
-                if (Math.Abs(d[i]) < 1e-9f) { if (o[i] < lo[i] || o[i] > hi[i]) return -1; continue; }
-                float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
+                if (o < lo || o > hi) near = float.MaxValue;
+            }
+            else
+            {
+                float t1 = (lo - o) / d, t2 = (hi - o) / d;
                 near = Math.Max(near, Math.Min(t1, t2));
                 far = Math.Min(far, Math.Max(t1, t2));
             }
-            return inside || near > far ? -1 : near;
+            return o > lo && o < hi;
         }
     }
 
@@ -93,19 +108,16 @@ namespace UnityEngine
         {
             hit = new RaycastHit();
             float best = float.MaxValue;
-            foreach (var g in Engine.objects)
+            foreach (var col in Engine.colliders)
             {
-                if (!g.live || (layerMask & (1 << g.layer)) == 0 || !g.activeInHierarchy) continue;
-                foreach (var c in g.components)
+                var g = col.gameObject;
+                if ((layerMask & (1 << g.layer)) == 0 || !col.enabled || !g.live || !g.activeInHierarchy) continue;
+                float t = col.Cast(ray);
+                if (t >= 0 && t <= maxDistance && t < best)
                 {
-                    if (!(c is Collider col) || !col.enabled) continue;
-                    float t = col.Cast(ray);
-                    if (t >= 0 && t <= maxDistance && t < best)
-                    {
-                        best = t;
-                        hit.collider = col;
-                        hit.point = ray.origin + ray.direction * t;
-                    }
+                    best = t;
+                    hit.collider = col;
+                    hit.point = ray.origin + ray.direction * t;
                 }
             }
             return hit.collider != null;
