@@ -16,6 +16,9 @@ public class LoseUI : MonoBehaviour
     void Start()
     {
         instance = this;
+        // A monster still at the house in the frames before the reload freezes time again, so a
+        // level always starts unfrozen.
+        Time.timeScale = 1f;
     }
 
     // Update is called once per frame
