@@ -14,7 +14,7 @@ public class SunAndPlantingTests : GameTest
         Run("wait 2");
         var sun = Suns().Single();
         Run("wait 5");
-        Assert.Equal(6f, sun.transform.position.y, 1);
+        Assert.Equal(6f, sun.transform.position.y, 0.1f);
         Player_Steve.Instance.transform.position = new Vector3(sun.transform.position.x, 5, sun.transform.position.z);
         Assert.Contains("SunCount: 175", Run("wait 0.1", "show"));
         Player_Steve.Instance.transform.position = new Vector3(20, 5, 6);

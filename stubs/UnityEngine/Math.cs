@@ -48,13 +48,18 @@ namespace UnityEngine
             t = Math.Clamp(t, 0f, 1f);
             return a + (b - a) * t;
         }
-        /// <summary>A plain interpolation of directions, renormalised to the interpolated length.</summary>
+        /// <summary>Turns a toward b by the fraction t of the angle between them (about the vertical when opposite).</summary>
         public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
         {
             t = Math.Clamp(t, 0f, 1f);
-            Vector3 v = Lerp(a, b, t);
-            float len = a.magnitude + (b.magnitude - a.magnitude) * t;
-            return v.magnitude > 1e-6f ? v.normalized * len : v;
+            float la = a.magnitude, lb = b.magnitude;
+            if (la < 1e-6f || lb < 1e-6f) return Lerp(a, b, t);
+            Vector3 na = a / la, nb = b / lb;
+            float dot = Math.Clamp(na.x * nb.x + na.y * nb.y + na.z * nb.z, -1f, 1f);
+            Vector3 side = dot < -0.9999f ? new Vector3(na.z, 0, -na.x) : nb - na * dot;
+            if (side.magnitude < 1e-6f) return Lerp(a, b, t);
+            double angle = Math.Acos(dot) * t;
+            return (na * (float)Math.Cos(angle) + side.normalized * (float)Math.Sin(angle)) * (la + (lb - la) * t);
         }
         public override string ToString() { return "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ", " + z.ToString("0.##") + ")"; }
     }
