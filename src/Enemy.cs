@@ -171,6 +171,7 @@ public class Enemy : MonoBehaviour
         {
             SoundManager.Instance.audioSource.PlayOneShot(HurtsSounds[Random.Range(0, HurtsSounds.Length)]);
             SoundManager.Instance.EnemyHurtTimer = Time.time;
+            SoundManager.Instance.EnemyHurtCan = false;
         }
     }
     public void DieSound()
@@ -179,6 +180,7 @@ public class Enemy : MonoBehaviour
         {
             SoundManager.Instance.audioSource.PlayOneShot(DeathSounds[Random.Range(0, DeathSounds.Length)]);
             SoundManager.Instance.EnemyHurtTimer = Time.time;
+            SoundManager.Instance.EnemyHurtCan = false;
         }
     }
 }
