@@ -123,7 +123,7 @@ static class Prefabs
         bx.Firepoint = Part("Firepoint", box, -0.6f);
         bx.Sound = Clips("chomp");
         bx.ChewTime = 10;
-        a.AddClip("Eat", 1, 1f, true, At(0.5f, "Eat"));
+        a.AddClip("Eat=1,Chew=0", 0, 1f, true, At(0.5f, "Eat"));
         Card("Box", box, 150, 30f);
 
         var sweat = Plant("Sweat", 60, out a);

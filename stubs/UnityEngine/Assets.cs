@@ -27,10 +27,20 @@ namespace UnityEngine
         public void SetInteger(string name, int v) { values[name] = v; }
         public int GetInteger(string name) { return values.TryGetValue(name, out int v) ? v : 0; }
 
-        /// <summary>Adds a clip that runs while the parameter has that value (always, with no parameter).</summary>
+        /// <summary>
+        /// Adds a clip that runs while the parameter has that value (always, with no parameter); a
+        /// parameter written "A=1,B=0" names several conditions that must all hold.
+        /// </summary>
         public void AddClip(string param, int value, float length, bool loop, params (float time, string method)[] events)
         {
             clips.Add(new Clip { param = param, value = value, length = length, loop = loop, events = events });
+        }
+
+        bool Holds(Clip c)
+        {
+            if (c.param == null) return true;
+            if (!c.param.Contains('=')) return GetInteger(c.param) == c.value;
+            return c.param.Split(',').All(p => GetInteger(p.Split('=')[0]) == int.Parse(p.Split('=')[1]));
         }
 
         void ICopied.AfterCopy(Dictionary<Object, Object> map)
@@ -45,7 +55,7 @@ namespace UnityEngine
         {
             foreach (var c in clips.ToArray())
             {
-                if (c.param != null && GetInteger(c.param) != c.value) { c.time = 0; continue; }
+                if (!Holds(c)) { c.time = 0; continue; }
                 if (dt <= 0 || (!c.loop && c.time >= c.length)) continue;
                 float from = c.time, to = from + dt;
                 if (!c.loop)
