@@ -57,11 +57,13 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>Puts a copy of one of the level's monsters in a lane.</summary>
-    protected static Enemy Spawn(string name, float x, float z)
+    protected static Enemy Spawn(string name, float x, float z, bool hold = false)
     {
         var prefab = One<ZombieCreateCenter>().Monster.First(m => m.name == name);
         prefab.transform.position = new Vector3(x, 5, z);
-        return UnityEngine.Object.Instantiate(prefab).GetComponent<Enemy>();
+        var e = UnityEngine.Object.Instantiate(prefab).GetComponent<Enemy>();
+        if (hold) e.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX;
+        return e;
     }
 
     /// <summary>Takes a card from the deck once it is ready and plants it on the cell at x, z.</summary>

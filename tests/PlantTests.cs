@@ -28,8 +28,7 @@ public class PlantTests : GameTest
     {
         Level(8, "SmallMushR");
         var mush = PlantAt("SmallMushR", 14, 12);
-        var far = Spawn("Zombie", 6, 12);
-        far.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX;
+        var far = Spawn("Zombie", 6, 12, true);
         Run("wait 3");
         Assert.Equal(100, far.Health);
         LightManager.instance.Sunlight.eulerAngles = new Vector3(60, 0, 0);
@@ -48,8 +47,7 @@ public class PlantTests : GameTest
     {
         Level(7, "Potato");
         var potato = PlantAt("Potato", 14, 12);
-        var zombie = Spawn("Zombie", 13, 12);
-        zombie.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX;
+        var zombie = Spawn("Zombie", 13, 12, true);
         zombie.GetComponent<Enemy_Zombie>().attackBox.gameObject.SetActive(false);
         Run("wait 9");
         Assert.False(potato.Invincible);
@@ -66,8 +64,7 @@ public class PlantTests : GameTest
     {
         Level(7, "FireGrass");
         PlantAt("FireGrass", 14, 12);
-        var zombies = new[] { Spawn("Zombie", 11, 10), Spawn("Zombie", 11.5f, 12), Spawn("Zombie", 11, 14), Spawn("Zombie", 11, 16) };
-        foreach (var z in zombies) z.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX;
+        var zombies = new[] { Spawn("Zombie", 11, 10, true), Spawn("Zombie", 11.5f, 12, true), Spawn("Zombie", 11, 14, true), Spawn("Zombie", 11, 16, true) };
         Run("wait 1.5");
         Assert.Equal(new[] { 70, 70, 70, 100 }, zombies.Select(z => z.Health));
     }
@@ -77,8 +74,7 @@ public class PlantTests : GameTest
     {
         Level(7, "Dream");
         PlantAt("Dream", 14, 12);
-        var zombie = Spawn("Zombie", 11, 12);
-        zombie.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX;
+        var zombie = Spawn("Zombie", 11, 12, true);
         Run("wait 1");
         Assert.Equal(87, zombie.Health);
     }
@@ -104,8 +100,7 @@ public class PlantTests : GameTest
     {
         Level(7, "Sweat");
         PlantAt("Sweat", 14, 12);
-        var zombie = Spawn("Zombie", 12.5f, 12);
-        zombie.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX;
+        var zombie = Spawn("Zombie", 12.5f, 12, true);
         Run("wait 2");
         Assert.InRange(zombie.Health, 94, 96);
     }
@@ -115,8 +110,7 @@ public class PlantTests : GameTest
     {
         Level(7, "GasterBluster");
         var blaster = PlantAt("GasterBluster", 14, 12);
-        var zombie = Spawn("Zombie", 6, 12);
-        zombie.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX;
+        var zombie = Spawn("Zombie", 6, 12, true);
         Assert.Contains("blaster_ready", Run("show"));
         Run("wait 1");
         Assert.Equal(100, zombie.Health);
