@@ -180,9 +180,7 @@ public static class Scenes
         spawner.WaveValueTotal = boss ? new int[0] : Enumerable.Range(1, levelManager.BigWaveLast).Select(w => w * (2 + level / 2)).ToArray();
         if (boss) Boss(levelManager, items);
 
-        // The player, the controls, the hearts and the bag.
-        var hotbar = Bag(level, items);
-        Player(hotbar);
+        // The controls, the player, the hearts and the bag.
         var input = Obj("InputCenter").Add<InputCenter>();
         input.IsPhoneControll = Game.Phone;
         input.curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
@@ -195,6 +193,8 @@ public static class Scenes
         var buttons = Obj("ItemButtons");
         input.WhenSelectF = new[] { buttons };
         foreach (var b in new[] { "Left", "Right" }.Concat(Enumerable.Range(0, 9).Select(i => "Set" + i))) Btn(b, buttons.transform, input, b);
+        var hotbar = Bag(level, items);
+        Player(hotbar);
         Hearts();
     }
 
@@ -401,7 +401,7 @@ public static class Scenes
         var sweep = steve.SwordSweep.Add<Sweep>();
         steve.SwordSweep.Collide<BoxCollider>(3, 1, 3, true).enabled = false;
         sweep.slots = hotbar;
-        steve.SwordSweep.Add<Animator>().AddClip(null, 0, 0.4f, false, At(0.05f, "Active"), At(0.25f, "DisActive"), At(0.35f, "GamObjSetFalse"));
+        steve.SwordSweep.Add<Animator>().AddClip(null, 0, 0.18f, false, At(0.04f, "Active"), At(0.12f, "DisActive"), At(0.16f, "GamObjSetFalse"));
         var hand = p.Add<Player_Item>();
         hand.ItemGroup = Obj("ItemGroup", p.transform).transform;
         for (int i = 0; i < 16; i++) Obj("Item" + i, hand.ItemGroup);
