@@ -41,6 +41,13 @@ public class WaveTests : GameTest
     }
 
     [Fact]
+    public void HardModeRaisesEveryWaveBudgetBy40Percent()
+    {
+        Play(3, true, "PeaShooter");
+        Assert.Equal(new[] { 4, 8, 12, 16 }, One<ZombieCreateCenter>().WaveValueTotal);
+    }
+
+    [Fact]
     public void ClearingTheLastWaveWinsAndSavesTheNextLevel()
     {
         Play(1);
