@@ -91,7 +91,7 @@ namespace UnityEngine
             list = new List<FieldInfo>();
             for (Type b = t; b != null && b != typeof(object); b = b.BaseType)
                 foreach (var f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.Attributes & FieldAttributes.NotSerialized) == 0) list.Add(f);
+                    if (!f.IsDefined(typeof(NonSerializedAttribute))) list.Add(f);
             return fieldCache[t] = list;
         }
 
