@@ -56,6 +56,13 @@ public abstract class GameTest : IDisposable
         Assert.True(CameraMove.instance.IsStart);
     }
 
+    /// <summary>Plays a level whose waves never come, so that a test brings its own monsters.</summary>
+    protected void PlayWithoutWaves(int level, params string[] cards)
+    {
+        Play(level, false, cards);
+        LevelManager.instance.FirstZombieAppearTime = 1000;
+    }
+
     /// <summary>Puts a copy of one of the level's monsters in a lane.</summary>
     protected static Enemy Spawn(string name, float x, float z, bool hold = false)
     {

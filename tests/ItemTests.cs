@@ -7,11 +7,6 @@ public class ItemTests : GameTest
     static Player_Steve Steve { get { return Player_Steve.Instance; } }
     static Slot[] Slots { get { return SlotManager.instance.slots; } }
 
-    void Level(int level)
-    {
-        Play(level, false, "Sunflower");
-        LevelManager.instance.FirstZombieAppearTime = 1000;
-    }
 
     static void Give(Stuff.Type type, int amount = 1)
     {
@@ -23,7 +18,7 @@ public class ItemTests : GameTest
     [Fact]
     public void HotbarButtonsChooseTheSlotAndTheHandHoldsItsItem()
     {
-        Level(1);
+        PlayWithoutWaves(1, "Sunflower");
         Give(Stuff.Type.bow);
         Give(Stuff.Type.iron_sword);
         Run("ui Set1", "wait 0.1");
@@ -39,7 +34,7 @@ public class ItemTests : GameTest
     [Fact]
     public void SwordSweepsHurtsSlowsAndWears()
     {
-        Level(1);
+        PlayWithoutWaves(1, "Sunflower");
         Give(Stuff.Type.iron_sword);
         var zombie = Spawn("Zombie", 19, 6, true);
         Run("wait 0.5", "press 1", "wait 0.3", "release 1");
@@ -58,7 +53,7 @@ public class ItemTests : GameTest
     [Fact]
     public void BowShootsArrowsThatCostAnArrowAndAUse()
     {
-        Level(1);
+        PlayWithoutWaves(1, "Sunflower");
         Give(Stuff.Type.bow);
         Give(Stuff.Type.arrow, 5);
         var zombie = Spawn("Zombie", 20, 12, true);
@@ -74,7 +69,7 @@ public class ItemTests : GameTest
     [Fact]
     public void ShovelItemRemovesThePlantButNeverThePlayer()
     {
-        Level(1);
+        PlayWithoutWaves(1, "Sunflower");
         PlantAt("Sunflower", 14, 12);
         Give(Stuff.Type.shovel);
         Run("mouse 20 6", "wait 0.1", "press 1", "wait 0.1", "release 1", "mouse 14 12", "wait 0.1");
@@ -87,7 +82,7 @@ public class ItemTests : GameTest
     [Fact]
     public void LootFliesIntoTheBagOntoItsStackUnlessTheBagIsFull()
     {
-        Level(1);
+        PlayWithoutWaves(1, "Sunflower");
         var meat = One<ZombieCreateCenter>().Monster[0].GetComponent<Enemy>().FallenStuff[0];
         Give(Stuff.Type.bow);
         meat.transform.position = new Vector3(21.5f, 5, 6);
@@ -108,7 +103,7 @@ public class ItemTests : GameTest
     [Fact]
     public void BagOpensSwapsThroughTheCursorLightsAndWears()
     {
-        Level(1);
+        PlayWithoutWaves(1, "Sunflower");
         Assert.Null(GameObject.Find("BagWindow"));
         Run("ui OpenBag", "wait 0.1");
         Assert.NotNull(GameObject.Find("BagWindow"));
@@ -137,7 +132,7 @@ public class ItemTests : GameTest
     [Fact]
     public void ExchangerSellsFromTheCursorOrASlotAndBuys()
     {
-        Level(2);
+        PlayWithoutWaves(2, "Sunflower");
         Run("ui OpenBag", "wait 0.1");
         Assert.NotNull(GameObject.Find("Exchanger"));
         Give(Stuff.Type.Zombie_meat, 3);
@@ -162,7 +157,7 @@ public class ItemTests : GameTest
     [Fact]
     public void TheBagWindowCanBeDragged()
     {
-        Level(1);
+        PlayWithoutWaves(1, "Sunflower");
         Run("ui OpenBag", "wait 0.1", "mouse 100 50", "pointer drag BagTitle");
         Assert.Equal(new Vector3(100, 70, 0), Intro.instance.transform.position);
     }

@@ -6,16 +6,11 @@ public class MonsterTests : GameTest
 {
     static Player_Steve Steve { get { return Player_Steve.Instance; } }
 
-    void Level(int level, params string[] cards)
-    {
-        Play(level, false, cards);
-        LevelManager.instance.FirstZombieAppearTime = 1000;
-    }
 
     [Fact]
     public void ZombieWalksEatsPlantsAndBitesThePlayer()
     {
-        Level(1);
+        PlayWithoutWaves(1);
         var flower = PlantAt("Sunflower", 14, 12);
         var zombie = Spawn("Zombie", 10, 12);
         Run("wait 2");
@@ -35,7 +30,7 @@ public class MonsterTests : GameTest
     [Fact]
     public void BloodZombieAttacksWhatStandsRightAhead()
     {
-        Level(7, "Sunflower");
+        PlayWithoutWaves(7, "Sunflower");
         var flower = PlantAt("Sunflower", 14, 12);
         var blood = Spawn("BloodZombie", 12.8f, 12);
         Run("wait 2.1");
@@ -46,7 +41,7 @@ public class MonsterTests : GameTest
     [Fact]
     public void CreeperStopsAndExplodes()
     {
-        Level(7, "Sunflower");
+        PlayWithoutWaves(7, "Sunflower");
         var flower = PlantAt("Sunflower", 14, 12);
         var creeper = Spawn("Creeper", 12.3f, 12);
         var other = Spawn("Zombie", 11, 12, true);
@@ -65,7 +60,7 @@ public class MonsterTests : GameTest
     [Fact]
     public void EndermanAttacksAndAPeaSendsItToAnotherLane()
     {
-        Level(7, "Sunflower", "PeaShooter");
+        PlayWithoutWaves(7, "Sunflower", "PeaShooter");
         var flower = PlantAt("Sunflower", 14, 12);
         var ender = Spawn("Enderman", 12.8f, 12);
         Run("wait 1.1");
@@ -80,7 +75,7 @@ public class MonsterTests : GameTest
     [Fact]
     public void SkeletonStopsAndShootsArrowsThatHurtPlantsAndThePlayer()
     {
-        Level(7, "Sunflower");
+        PlayWithoutWaves(7, "Sunflower");
         var flower = PlantAt("Sunflower", 22, 12);
         var skeleton = Spawn("Skeleton", 9, 12);
         Run("wait 3.5");
@@ -95,7 +90,7 @@ public class MonsterTests : GameTest
     [Fact]
     public void SlimeJumpsAttacksAndSplitsIntoSmallerOnes()
     {
-        Level(7, "Sunflower");
+        PlayWithoutWaves(7, "Sunflower");
         var flower = PlantAt("Sunflower", 14, 12);
         var slime = Spawn("Slime_Big", 11, 12);
         Run("wait 1");
@@ -112,7 +107,7 @@ public class MonsterTests : GameTest
     [Fact]
     public void TheSmallestSlimeLeavesNoSlimeAndTheWaveCanClear()
     {
-        Level(7);
+        PlayWithoutWaves(7);
         LevelManager.instance.WaveCount = LevelManager.instance.BigWaveLast;
         Spawn("Slime_Big", 5, 12);
         LevelManager.instance.MonsterSummonCount++;
@@ -131,7 +126,7 @@ public class MonsterTests : GameTest
     [Fact]
     public void SpiderWalksAndAttacksWithin2()
     {
-        Level(7, "Sunflower");
+        PlayWithoutWaves(7, "Sunflower");
         var flower = PlantAt("Sunflower", 14, 12);
         var spider = Spawn("Spider", 10, 12);
         Run("wait 3");
@@ -142,7 +137,7 @@ public class MonsterTests : GameTest
     [Fact]
     public void EveryMonsterFlashesDiesSmokesAndDropsLoot()
     {
-        Level(7);
+        PlayWithoutWaves(7);
         Random.InitState(3);
         var zombie = Spawn("Zombie", 5, 12, true);
         Run("wait 0.5", "show");

@@ -4,16 +4,11 @@ using Xunit;
 
 public class PlantTests : GameTest
 {
-    void Level(int level, params string[] cards)
-    {
-        Play(level, false, cards);
-        LevelManager.instance.FirstZombieAppearTime = 1000;
-    }
 
     [Fact]
     public void PeaShooterShootsAnEnemyInItsLane()
     {
-        Level(7, "PeaShooter");
+        PlayWithoutWaves(7, "PeaShooter");
         PlantAt("PeaShooter", 14, 12);
         var near = Spawn("Zombie", 6, 12);
         var other = Spawn("Zombie", 6, 10);
@@ -26,7 +21,7 @@ public class PlantTests : GameTest
     [Fact]
     public void NightMushroomShootsNearbyAtNightAndSleepsByDay()
     {
-        Level(8, "SmallMushR");
+        PlayWithoutWaves(8, "SmallMushR");
         var mush = PlantAt("SmallMushR", 14, 12);
         var far = Spawn("Zombie", 6, 12, true);
         Run("wait 3");
@@ -45,7 +40,7 @@ public class PlantTests : GameTest
     [Fact]
     public void PotatoMineGrowsThenBlowsUpAnEnemyBesideIt()
     {
-        Level(7, "Potato");
+        PlayWithoutWaves(7, "Potato");
         var potato = PlantAt("Potato", 14, 12);
         var zombie = Spawn("Zombie", 13, 12, true);
         zombie.GetComponent<Enemy_Zombie>().attackBox.gameObject.SetActive(false);
@@ -62,7 +57,7 @@ public class PlantTests : GameTest
     [Fact]
     public void FireGrassBurnsEveryEnemyAcrossThreeLanes()
     {
-        Level(7, "FireGrass");
+        PlayWithoutWaves(7, "FireGrass");
         PlantAt("FireGrass", 14, 12);
         var zombies = new[] { Spawn("Zombie", 11, 10, true), Spawn("Zombie", 11.5f, 12, true), Spawn("Zombie", 11, 14, true), Spawn("Zombie", 11, 16, true) };
         Run("wait 1.5");
@@ -72,7 +67,7 @@ public class PlantTests : GameTest
     [Fact]
     public void DreamHitsTheEnemyInReachFor13()
     {
-        Level(7, "Dream");
+        PlayWithoutWaves(7, "Dream");
         PlantAt("Dream", 14, 12);
         var zombie = Spawn("Zombie", 11, 12, true);
         Run("wait 1");
@@ -82,7 +77,7 @@ public class PlantTests : GameTest
     [Fact]
     public void BoxEatsAWeakEnemyWholeAndBitesAStrongOne()
     {
-        Level(7, "Box");
+        PlayWithoutWaves(7, "Box");
         PlantAt("Box", 14, 12);
         var weak = Spawn("Zombie", 11, 12);
         Run("wait 0.7");
@@ -98,7 +93,7 @@ public class PlantTests : GameTest
     [Fact]
     public void SweatPlantPulsesAndHurtsEachEnemyInsideBy1()
     {
-        Level(7, "Sweat");
+        PlayWithoutWaves(7, "Sweat");
         PlantAt("Sweat", 14, 12);
         var zombie = Spawn("Zombie", 12.5f, 12, true);
         Run("wait 2");
@@ -108,7 +103,7 @@ public class PlantTests : GameTest
     [Fact]
     public void BlasterReadiesFiresABeamAndFliesOff()
     {
-        Level(7, "GasterBluster");
+        PlayWithoutWaves(7, "GasterBluster");
         var blaster = PlantAt("GasterBluster", 14, 12);
         var zombie = Spawn("Zombie", 6, 12, true);
         Assert.Contains("blaster_ready", Run("show"));
@@ -123,7 +118,7 @@ public class PlantTests : GameTest
     [Fact]
     public void PlantsTakeDamageWithATintAndDieBelowZero()
     {
-        Level(7, "PeaShooter", "Potato");
+        PlayWithoutWaves(7, "PeaShooter", "Potato");
         var pea = PlantAt("PeaShooter", 14, 12);
         pea.Hurt(30, new AudioClip("bite"));
         Run("wait 0.1");
@@ -146,7 +141,7 @@ public class PlantTests : GameTest
     [Fact]
     public void LawnCarCrushesWeakEnemiesAndLeaves()
     {
-        Level(7);
+        PlayWithoutWaves(7);
         var car = GameObject.Find("Car2");
         var weak = Spawn("Zombie", 24.3f, 12);
         var strong = Spawn("Enderman", 18, 12);

@@ -41,8 +41,7 @@ public class PlayerTests : GameTest
     [Fact]
     public void HealthHealsFlashesAndTheHeartsFollowIt()
     {
-        Play(1);
-        LevelManager.instance.FirstZombieAppearTime = 1000;
+        PlayWithoutWaves(1);
         Run("wait 3.1");
         Steve.Hurt(6);
         Run("wait 0.1");

@@ -9,8 +9,7 @@ public class SunAndPlantingTests : GameTest
     [Fact]
     public void SunFallsByDayAndIsPickedOnceByWalkingIntoIt()
     {
-        Play(1);
-        LevelManager.instance.FirstZombieAppearTime = 1000;
+        PlayWithoutWaves(1);
         Run("wait 2");
         var sun = Suns().Single();
         Run("wait 5");
@@ -31,8 +30,7 @@ public class SunAndPlantingTests : GameTest
     [Fact]
     public void ClickingASunPicksItButAPlantingClickDoesNot()
     {
-        Play(1);
-        LevelManager.instance.FirstZombieAppearTime = 1000;
+        PlayWithoutWaves(1);
         Run("wait 7");
         var sun = Suns().Single();
         float x = sun.transform.position.x, z = sun.transform.position.z;
@@ -48,8 +46,7 @@ public class SunAndPlantingTests : GameTest
     [Fact]
     public void PlantingNeedsACooledCardAndSunAndAFreeCell()
     {
-        Play(2, false, "PeaShooter", "Sunflower");
-        LevelManager.instance.FirstZombieAppearTime = 1000;
+        PlayWithoutWaves(2, "PeaShooter", "Sunflower");
         Assert.Contains("sounds: no", Run("show", "ui Card_PeaShooter(Clone)", "show"));
         Assert.False(PlantCenter.Instance.IsSelect);
         Run("wait 7.5", "ui Card_PeaShooter(Clone)", "mouse 14 12", "wait 0.1");
@@ -89,8 +86,7 @@ public class SunAndPlantingTests : GameTest
     [Fact]
     public void SunflowerMakesASunAfter12SecondsThenEvery22()
     {
-        Play(2, false, "Sunflower");
-        LevelManager.instance.FirstZombieAppearTime = 1000;
+        PlayWithoutWaves(2, "Sunflower");
         var flower = PlantAt("Sunflower", 14, 12);
         Run("wait 11.8");
         Assert.Empty(Suns());

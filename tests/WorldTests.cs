@@ -21,8 +21,7 @@ public class WorldTests : GameTest
     [Fact]
     public void SoundGatesSpaceTheirSounds()
     {
-        Play(2, false, "PeaShooter");
-        LevelManager.instance.FirstZombieAppearTime = 1000;
+        PlayWithoutWaves(2, "PeaShooter");
         var a = PlantAt("PeaShooter", 14, 12);
         Run("show");
         a.Hurt(1, new AudioClip("bite"));

@@ -13,8 +13,6 @@ namespace UnityEngine
         [NonSerialized] internal bool destroyed;
         public string name;
 
-        public int GetInstanceID() { return id; }
-
         public static bool operator ==(Object a, Object b)
         {
             bool an = ReferenceEquals(a, null) || a.destroyed, bn = ReferenceEquals(b, null) || b.destroyed;
@@ -210,7 +208,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } internal set { go = value; } }
         public Transform transform { get { return go.transform; } }
         public new string name { get { return go.name; } set { } }
-        public string tag { get { return go.tag; } }
         public bool CompareTag(string t) { return go.tag == t; }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
     }

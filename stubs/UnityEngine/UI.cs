@@ -8,7 +8,7 @@ namespace UnityEngine.UI
     public class Image : Behaviour
     {
         public enum Type { Simple, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial360 }
+        public enum FillMethod { Horizontal }
         public Sprite sprite;
         public Color color = Color.white;
         public float fillAmount = 1f;
@@ -51,7 +51,7 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
-        public enum InputButton { Left, Right, Middle }
+        public enum InputButton { Left, Right }
         public Vector2 position;
         public InputButton button;
     }
