@@ -107,6 +107,7 @@ public class ItemTests : GameTest
         Assert.Null(GameObject.Find("BagWindow"));
         Run("ui OpenBag", "wait 0.1");
         Assert.NotNull(GameObject.Find("BagWindow"));
+        Assert.Null(GameObject.Find("Exchanger"));
         Give(Stuff.Type.iron_sword);
         Run("pointer down Slot0", "wait 0.1");
         Assert.Equal(0, Slots[0].ItemID);
