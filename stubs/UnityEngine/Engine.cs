@@ -168,6 +168,10 @@ namespace UnityEngine
             return false;
         }
 
+        /// <summary>
+        /// Trigger and collision messages for pairs that start or stop overlapping; the colliders of
+        /// one object tree move as one body and never touch each other.
+        /// </summary>
         static void Contacts()
         {
             var all = colliders.Where(c => c.enabled && c.gameObject.live && c.gameObject.activeInHierarchy).ToList();
