@@ -35,11 +35,11 @@ namespace UnityEngine
             StartPending();
             if (Time.timeScale > 0)
             {
-                foreach (var b in Behaviours()) { Begin(b); Call(b, "FixedUpdate"); }
+                foreach (var b in Behaviours()) if (Running(b)) { Begin(b); Call(b, "FixedUpdate"); }
                 foreach (var rb in bodies.ToArray()) if (rb.gameObject.live && rb.gameObject.activeInHierarchy) rb.Move(Time.deltaTime);
                 Contacts();
             }
-            foreach (var b in Behaviours()) { Begin(b); Call(b, "Update"); }
+            foreach (var b in Behaviours()) if (Running(b)) { Begin(b); Call(b, "Update"); }
             var due = invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).ToList();
             invokes.RemoveAll(i => i.due <= Time.time);
             foreach (var i in due) if (i.target != null) Call(i.target, i.method);
