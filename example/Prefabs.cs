@@ -75,8 +75,8 @@ static class Prefabs
         var pt = potato.Add<Potato>();
         pt.GrowTime = 10; pt.BoomDamage = 300; pt.PotatoSound = Clips("potato_ready", "potato_boom", "dirt_rise");
         pt.rlight = Part("Light", potato, 0, 0, false);
-        pt.Left = Part("Left", potato, -1.5f).transform;
-        pt.Right = Part("Right", potato, 1.5f).transform;
+        pt.Left = Part("Left", potato, -2.5f).transform;
+        pt.Right = Part("Right", potato, 2.5f).transform;
         var boom = Part("BoomBox", potato);
         pt.boxCollider = boom.Collide<BoxCollider>(3, 1, 1, true);
         pt.boxCollider.enabled = false;

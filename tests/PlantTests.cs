@@ -42,10 +42,10 @@ public class PlantTests : GameTest
     {
         PlayWithoutWaves(7, "Potato");
         var potato = PlantAt("Potato", 14, 12);
-        var zombie = Spawn("Zombie", 13, 12, true);
-        zombie.GetComponent<Enemy_Zombie>().attackBox.gameObject.SetActive(false);
+        var zombie = Spawn("Zombie", 11, 12);
         Run("wait 9");
         Assert.False(potato.Invincible);
+        Assert.True(potato.Health < 60);
         Assert.Equal(100, zombie.Health);
         Run("wait 1.5");
         Assert.True(potato.Invincible);
