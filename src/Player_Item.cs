@@ -50,6 +50,17 @@ for(int i=0;i<items.Length;i++)
  }
 }
 
+ // With item 3 the player shoots while the button is held and arrows remain; otherwise, or once
+ // the hand holds another item, the shooting state and speed 5.5 are restored.
+ if(ItemID==3&&InputCenter.instance.MouseR&&SlotManager.instance.HasArrow)
+ {Player_Steve.Instance.Shoot();}
+ else if(ItemID==3||Player_Steve.Instance.IsShoot)
+ {
+ Player_Steve.Instance._anim.SetBool("IsRShoot",false);
+ Player_Steve.Instance.MoveSpeed=5.5f;
+ Player_Steve.Instance.IsShoot=false;
+ }
+
 switch(ItemID)
 {
  // Items 13 and 14 share the sweep but set different damage and cooldown: 6 every 0.8 s, or 13
@@ -70,19 +81,6 @@ switch(ItemID)
   AttackTimer=Time.time;
   Player_Steve.Instance.Sweep();
   }
- break;
-
- // With item 3 the player shoots while the button is held and arrows remain; otherwise the
- // shooting state and speed 5.5 are restored.
- case 3:
- if(InputCenter.instance.MouseR&&SlotManager.instance.HasArrow)
- {Player_Steve.Instance.Shoot();}
- else
- {
- Player_Steve.Instance._anim.SetBool("IsRShoot",false);
- Player_Steve.Instance.MoveSpeed=5.5f;
- Player_Steve.Instance.IsShoot=false;
- }
  break;
 
  // Item 15 removes whatever layer 10 object the cursor hits within 60 units, except anything

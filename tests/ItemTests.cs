@@ -67,6 +67,20 @@ public class ItemTests : GameTest
     }
 
     [Fact]
+    public void AWornOutBowStopsShootingAndLetsThePlayerWalk()
+    {
+        PlayWithoutWaves(1, "Sunflower");
+        Give(Stuff.Type.bow);
+        Give(Stuff.Type.arrow, 5);
+        Slots[0].Itemdurable = 1;
+        Run("mouse 20 12", "wait 0.5", "press 1", "wait 0.7", "release 1", "wait 2");
+        Assert.Equal(0, Slots[0].ItemID);
+        Assert.Equal(4, Slots[1].Amount);
+        Assert.False(Steve.IsShoot);
+        Assert.Equal(5.5f, Steve.MoveSpeed);
+    }
+
+    [Fact]
     public void ShovelItemRemovesThePlantButNeverThePlayer()
     {
         PlayWithoutWaves(1, "Sunflower");
