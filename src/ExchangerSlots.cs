@@ -47,11 +47,10 @@ public class ExchangerSlots : MonoBehaviour
 
     public void ButtonDown()
     {
-        if(Intro.instance.Value>= Value)
+        // Points are spent only when the item goes into the bag.
+        if(Intro.instance.Value>= Value && SlotManager.instance.AddNewItem(ItemID, MaxAmount, Itemimage, ItemDurable, ItemMaxDurable))
         {
             Intro.instance.LoseValue(Value);
-            // Points are spent before the item is added; AddNewItem's result is not checked.
-            SlotManager.instance.AddNewItem(ItemID, MaxAmount, Itemimage, ItemDurable, ItemMaxDurable);
             SoundManager.Instance.audioSource.PlayOneShot(Pop);
         }
     }

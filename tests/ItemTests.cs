@@ -170,6 +170,18 @@ public class ItemTests : GameTest
     }
 
     [Fact]
+    public void BuyingWithAFullBagSpendsNothing()
+    {
+        PlayWithoutWaves(2, "Sunflower");
+        Run("ui OpenBag", "wait 0.1");
+        Give(Stuff.Type.shovel, 36);
+        Intro.instance.Value = 20;
+        Run("ui Buy_bow", "wait 0.1");
+        Assert.Equal(20, Intro.instance.Value);
+        Assert.DoesNotContain("pop", Run("show"));
+    }
+
+    [Fact]
     public void TheBagWindowCanBeDragged()
     {
         PlayWithoutWaves(1, "Sunflower");
