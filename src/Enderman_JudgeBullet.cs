@@ -25,6 +25,7 @@ public class Enderman_JudgeBullet : MonoBehaviour
                 SoundManager.Instance.audioSource.PlayOneShot(Portal[0]);
                 Invoke("AAAA",0.1f);
                 SoundManager.Instance.PortalTimer = Time.time;
+                SoundManager.Instance.PortalCan = false;
             }
         }
     }

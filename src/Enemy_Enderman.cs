@@ -76,6 +76,7 @@ public class Enemy_Enderman : MonoBehaviour
                 {
                     SoundManager.Instance.audioSource.PlayOneShot(Endermanroar);
                     SoundManager.Instance.EnderManRoarTimer = Time.time;
+                    SoundManager.Instance.EnderRoarCan = false;
                 }
                 transform.position = new Vector3(transform.position.x,transform.position.y,ThisZ);
                 IsPortl = false;

@@ -21,7 +21,7 @@ public class WorldTests : GameTest
     [Fact]
     public void SoundGatesSpaceTheirSounds()
     {
-        PlayWithoutWaves(2, "PeaShooter");
+        PlayWithoutWaves(7, "PeaShooter");
         var a = PlantAt("PeaShooter", 14, 12);
         Run("show");
         a.Hurt(1, new AudioClip("bite"));
@@ -41,6 +41,18 @@ public class WorldTests : GameTest
         Assert.False(SoundManager.Instance.PortalCan);
         Run("wait 0.2");
         Assert.True(SoundManager.Instance.PortalCan);
+        Spawn("Enderman", 5, 8, true);
+        Spawn("Enderman", 5, 10, true);
+        Run("show");
+        var pea = new GameObject("Pea") { tag = "Bullet" };
+        pea.transform.position = new Vector3(6.2f, 5, 9);
+        var box = pea.AddComponent<BoxCollider>();
+        box.size = new Vector3(1, 1, 4);
+        box.isTrigger = true;
+        Object.Destroy(pea, 0.05f);
+        shown = Run("wait 0.2", "show");
+        Assert.Single(shown.Split(',', ':', '\n'), s => s.Trim() == "portal1");
+        Assert.Single(shown.Split(',', ':', '\n'), s => s.Trim() == "ender_roar");
     }
 
     [Fact]
