@@ -7,14 +7,11 @@ public class AttackBox : MonoBehaviour
     public Plants TargetPlant;
     private void Update()
     {
-        if (TargetPlant != null)
+        // A target that is gone or has health below zero ends the attack; health of exactly zero
+        // still counts as alive.
+        if (TargetPlant == null || TargetPlant.Health < 0)
         {
-            // Only plant health below zero ends the attack; health of exactly zero still counts as
-            // alive.
-            if (TargetPlant.Health < 0)
-            {
-                IsAttackingPlants = false;
-            }
+            IsAttackingPlants = false;
         }
     }
     private void OnTriggerEnter(Collider other)
@@ -31,7 +28,7 @@ public class AttackBox : MonoBehaviour
         }
     }
     /// <summary>
-    /// Leaving a plant does not clear IsAttackingPlants; only the target's death does.
+    /// Leaving a plant does not clear IsAttackingPlants; only the target's death or removal does.
     /// </summary>
     private void OnTriggerExit(Collider other)
     {

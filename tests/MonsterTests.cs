@@ -28,6 +28,16 @@ public class MonsterTests : GameTest
     }
 
     [Fact]
+    public void AZombieWhosePlantIsDugUpWalksOn()
+    {
+        PlayWithoutWaves(1);
+        PlantAt("Sunflower", 14, 12);
+        var zombie = Spawn("Zombie", 11, 12);
+        Run("wait 5", "ui Shovel", "mouse 14 12", "wait 0.1", "click", "wait 1");
+        Assert.True(zombie.transform.position.x > 13);
+    }
+
+    [Fact]
     public void BloodZombieAttacksWhatStandsRightAhead()
     {
         PlayWithoutWaves(7, "Sunflower");
