@@ -343,7 +343,7 @@ public static class Scenes
         intro.Exchanger = Obj("Exchanger", window.transform, 0, 0, 0, false);
         var sell = Obj("Sell", intro.Exchanger.transform).Add<ExchangerEnter>();
         sell.gameObject.Add<Button>().onClick.AddListener(sell, "AddValue");
-        foreach (var (type, price) in new[] { (Stuff.Type.bow, 10), (Stuff.Type.arrow, 1), (Stuff.Type.iron_sword, 15), (Stuff.Type.final_sword, 60), (Stuff.Type.shovel, 5) })
+        foreach (var (type, price) in new[] { (Stuff.Type.bow, 10), (Stuff.Type.arrow, 2), (Stuff.Type.iron_sword, 15), (Stuff.Type.final_sword, 60), (Stuff.Type.shovel, 5) })
         {
             var g = Obj("Buy_" + type, intro.Exchanger.transform);
             g.Add<Image>();
