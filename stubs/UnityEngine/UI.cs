@@ -11,7 +11,8 @@ namespace UnityEngine.UI
         public enum FillMethod { Horizontal }
         public Sprite sprite;
         public Color color = Color.white;
-        public float fillAmount = 1f;
+        float fill = 1f;
+        public float fillAmount { get { return fill; } set { fill = Math.Clamp(value, 0f, 1f); } }
         public Type type;
         public FillMethod fillMethod;
         public bool raycastTarget = true;
