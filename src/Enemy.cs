@@ -64,8 +64,8 @@ public class Enemy : MonoBehaviour
             LoseUI.instance.IsLose = true;
             Time.timeScale = 0;
         }
-        // Death starts only below zero health and runs once, guarded by IsDead.
-        if (!IsDead && Health < 0)
+        // Death starts at zero health or below and runs once, guarded by IsDead.
+        if (!IsDead && Health <= 0)
         {
             Death();
             IsDead = true;
@@ -135,8 +135,7 @@ public class Enemy : MonoBehaviour
         // The int overload excludes the max: with the default 2 this picks 1 or 2.
         _animator.SetInteger("IsDie", Random.Range(1, 有多少死亡动画 + 1));
         rb.constraints = RigidbodyConstraints.FreezeRotationY;
-        // This assignment replaces the one above, so only the Y position stays frozen.
-        rb.constraints = RigidbodyConstraints.FreezePositionY;
+        rb.constraints |= RigidbodyConstraints.FreezePositionY;
         Invoke("SummonSmokeAndStuff", 掉落延迟时间);
     }
     public void SummonSmokeAndStuff()

@@ -49,8 +49,8 @@ public class Enemy_ForEnderman : MonoBehaviour
 
     void Update()
     {
-        // Death needs Health below zero, so exactly 0 still lives; IsDead makes this fire once.
-        if (!IsDead && Health < 0)
+        // Death starts at zero health or below; IsDead makes this fire once.
+        if (!IsDead && Health <= 0)
         {
             Death();
             IsDead = true;
@@ -92,9 +92,8 @@ public class Enemy_ForEnderman : MonoBehaviour
     private void Death()
     {
         _animator.SetInteger("IsDie", Random.Range(1, 有多少死亡动画 + 1));
-        // The second assignment replaces the first, so only the Y position stays frozen.
         rb.constraints = RigidbodyConstraints.FreezeRotationY;
-        rb.constraints = RigidbodyConstraints.FreezePositionY;
+        rb.constraints |= RigidbodyConstraints.FreezePositionY;
         Invoke("SummonSmokeAndStuff", 掉落延迟时间);
     }
 

@@ -155,7 +155,7 @@ public class MonsterTests : GameTest
         Assert.Equal(Color.red, zombie.transform.Find("Body").GetComponent<SkinnedMeshRenderer>().material.color);
         Assert.Contains("Zombie_hurt", Run("wait 0.25", "show"));
         Assert.Equal(Color.white, zombie.transform.Find("Body").GetComponent<SkinnedMeshRenderer>().material.color);
-        zombie.Hurt(51);
+        zombie.Hurt(50);
         Run("wait 1.9");
         Assert.True(zombie != null);
         Run("wait 0.2");
