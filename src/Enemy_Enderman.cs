@@ -58,6 +58,7 @@ public class Enemy_Enderman : MonoBehaviour
 
         if (enemy.IsDead)
         {
+            MoveSpeed = 0f;
             _collider.enabled = false;
         }
 

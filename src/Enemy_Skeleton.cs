@@ -45,8 +45,8 @@ public class Enemy_Skeleton : MonoBehaviour
             m_SkeletonCollider.enabled = false;
         }
         RaycastHit hit;
-        // Shoots only once x is past 8 and a target lies within 14 units; elsewhere it keeps
-        // walking at 0.8.
+        // Shoots only once x is past 8 and a target lies within 14 units; elsewhere it walks at 0.8
+        // while alive.
         if (Physics.Raycast(new Ray(ShootPoint.position, new Vector3(1f, 0f, 0f)), out hit, 14f, 1 << 10) && transform.position.x > 8f)
         {
             animator.SetBool("IsShoot", true);
@@ -55,7 +55,7 @@ public class Enemy_Skeleton : MonoBehaviour
         else
         {
             animator.SetBool("IsShoot", false);
-            MoveSpeed = 0.8f;
+            MoveSpeed = enemy.IsDead ? 0f : 0.8f;
         }      
     }
 

@@ -80,6 +80,11 @@ public class MonsterTests : GameTest
         Run("wait 3");
         Assert.NotEqual(10, walker.transform.position.z);
         Assert.Equal(200, walker.Health);
+        walker.Hurt(250);
+        Run("wait 0.1");
+        float x = walker.transform.position.x;
+        Run("wait 1.5");
+        Assert.Equal(x, walker.transform.position.x, 0.01f);
     }
 
     [Fact]
