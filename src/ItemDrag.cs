@@ -86,7 +86,7 @@ public class ItemDrag : MonoBehaviour
         }
 
         // Each physics step at zero durability drops one unit until amount reaches zero.
-        if(ItemDurable <= 0 && ItemId != 0)
+        if(ItemDurable <= 0 && ItemId != 0 && ItemAmount > 0)
         {
             ItemAmount -= 1;
         }

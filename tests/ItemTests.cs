@@ -140,6 +140,10 @@ public class ItemTests : GameTest
         Slots[5].Itemdurable = 0;
         Run("wait 0.1");
         Assert.Equal(0, Slots[5].ItemID);
+        Give(Stuff.Type.iron_sword);
+        Slots[0].Itemdurable = 0;
+        Run("pointer down Slot0", "wait 0.1");
+        Assert.Equal(0, ItemDrag.Instance.ItemAmount);
         Run("ui OpenBag", "wait 0.1");
         Assert.Null(GameObject.Find("BagWindow"));
     }
