@@ -78,10 +78,18 @@ public class ZombieCreateCenter : MonoBehaviour
                 // flag is set.
                 if (!A[i] && i == (LevelManager.instance.WaveCount - 1))
                 {
-                    // Monsters are drawn at random until the budget is exactly met; a draw too
-                    // early for this wave or overshooting the budget is destroyed and its value
-                    // refunded.
-                    while (NowWaveValue[i] < WaveValueTotal[i])
+                    // Monsters are drawn at random until the budget is exactly met, or what is left
+                    // of it is below the least value a monster of this wave has; a draw too early
+                    // for this wave or overshooting the budget is destroyed and its value refunded.
+                    int least = int.MaxValue;
+                    for (int m = 0; m < Monster.Length; m++)
+                    {
+                        if (AppearWave[m] <= LevelManager.instance.WaveCount || AppearWave[m] == 0)
+                        {
+                            least = Math.Min(least, MonsterValue[m]);
+                        }
+                    }
+                    while (WaveValueTotal[i] - NowWaveValue[i] >= Math.Max(least, 1))
                     {
                         int num = UnityEngine.Random.Range(0, Monster.Length);
                         Monster[num].transform.position = new Vector3(UnityEngine.Random.Range(2f, -6f), 5, UnityEngine.Random.Range(4, 9) * 2);
@@ -108,8 +116,7 @@ public class ZombieCreateCenter : MonoBehaviour
                         }
 
                     }
-                    // The loop exits only at equality, so this always holds after it; if no kept
-                    // draw can reach the exact total, the loop never ends.
+                    // A budget that no kept draws can meet exactly stays unmet.
                     if (NowWaveValue[i] == WaveValueTotal[i])
                     {
                         A[i] = true;
