@@ -83,7 +83,7 @@ static class Prefabs
         boom.Add<PotatoBoomBox>()._potato = pt;
         pt.Partical = Prefab("PotatoBlast");
         pt.Partical.Add<Animator>().AddClip(null, 0, 1f, false, At(0.8f, "DesTRoy"));
-        pt.Partical.Add<DesTRoyGameOBJ>();
+        pt.Partical.Add<DestroyGameObject>();
         pt._SkinnedMeshRenderer = potato.transform.GetChild(0).GetComponent<SkinnedMeshRenderer>();
         a.AddClip("CanUP", 1, 1f, false, At(0.2f, "DirtRise"), At(0.5f, "SetLightActive"), At(0.8f, "SetLightActiveF"));
         a.AddClip("CanBoom", 1, 1f, false, At(0.3f, "爆炸声"), At(0.5f, "SetBoxT"));

@@ -301,7 +301,7 @@ public static class Scenes
         dash.Speed = 8; dash.audioc = Clip("smash");
         b.AtkNormol = Obj("Blow", boss.transform, 2.5f, 0, 0, false);
         b.AtkNormol.Collide<BoxCollider>(4, 2, 2, true);
-        b.AtkNormol.Add<AtKnORM>().Self = boss;
+        b.AtkNormol.Add<Attack_Normal>().Self = boss;
         b.AtkNormol.Add<Animator>().AddClip(null, 0, 0.2f, false, At(0.09f, "Setf"));
         b.DirtPar = Obj("Dirt", boss.transform, 0, 0, 0, false);
         b.Partical_Grass = Prefabs.Effect("GrassBurst");

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class AtKnORM : MonoBehaviour
+public class Attack_Normal : MonoBehaviour
 {
     private float timer;
     public GameObject Self;

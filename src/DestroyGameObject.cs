@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Removes its own object when DesTRoy is called.
 /// </summary>
-public class DesTRoyGameOBJ : MonoBehaviour
+public class DestroyGameObject : MonoBehaviour
 {
     public void DesTRoy()
     {
