@@ -23,13 +23,13 @@ public class Enderman_JudgeBullet : MonoBehaviour
             // resets that limit.
             if (SoundManager.Instance.PortalCan) {
                 SoundManager.Instance.audioSource.PlayOneShot(Portal[0]);
-                Invoke("AAAA",0.1f);
+                Invoke("PlaySecondPortalSound",0.1f);
                 SoundManager.Instance.PortalTimer = Time.time;
                 SoundManager.Instance.PortalCan = false;
             }
         }
     }
-    public void AAAA()
+    public void PlaySecondPortalSound()
     {
         SoundManager.Instance.audioSource.PlayOneShot(Portal[1]);
     }

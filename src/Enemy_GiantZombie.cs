@@ -5,14 +5,14 @@ public class Enemy_GiantZombie : MonoBehaviour
     [HideInInspector]
     public Animator _animator;
     private float Timer;
-    private float Bettwen;
+    private float Between;
     public Enemy enemy;
     public Vector3 XX;
     public static Enemy_GiantZombie instance;
 
     private void Awake()
     {
-        Bettwen = 6f;
+        Between = 6f;
         instance = this;
         enemy = GetComponent<Enemy>();
     }
@@ -27,13 +27,13 @@ public class Enemy_GiantZombie : MonoBehaviour
         // Below 500 health the attack interval halves from 6 s to 3 s.
         if(enemy.Health < 500)
         {
-            Bettwen = 3f;
+            Between = 3f;
         }
         if (CameraMove.instance.IsStart)
         {
             Timer += Time.deltaTime;
         }
-        if (Timer > Bettwen)
+        if (Timer > Between)
         {
             Timer = 0f;
             // Picks attack 1, 2 or 3, since the int upper bound is excluded.

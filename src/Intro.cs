@@ -52,7 +52,7 @@ public class Intro : MonoBehaviour
         }
 
         // Closes the bag shortly after startup, once the other Start methods have run.
-        Invoke("SetFlase", 0.01f);
+        Invoke("CloseBag", 0.01f);
 
     }
 
@@ -75,7 +75,7 @@ public class Intro : MonoBehaviour
 
     }
 
-    public void SetFlase()
+    public void CloseBag()
     {
         OpenBagButton.Instance.OpenBag = false;
     }
