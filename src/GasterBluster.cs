@@ -5,7 +5,7 @@ public class GasterBluster : MonoBehaviour {
 public AudioClip Ready;
 public AudioClip ShootSound;
 public GameObject Fire;
-bool A;
+bool IsShoot;
 
 	void Start () 
 	{
@@ -15,7 +15,7 @@ bool A;
 
 	void Update () 
 	{
-	if(A)
+	if(IsShoot)
 	{
 	    // Once Shoot has run, the object moves 14 units per second along its own x axis and is
 	    // removed past world x 70.
@@ -33,7 +33,7 @@ bool A;
 	{
 	SoundManager.Instance.audioSource.PlayOneShot(ShootSound);
 	Fire.SetActive(true);
-	A=true;
+	IsShoot=true;
 	}
 
 	public void CameraShake()

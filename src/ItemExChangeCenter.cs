@@ -24,7 +24,7 @@ public class ItemExChangeCenter : MonoBehaviour
     public int fromMaxDurable;
     public int toMaxDurable;
     
-    public bool a;
+    public bool IsSwap;
 
     public GameObject target;
     public Slot[] slots;
@@ -41,10 +41,10 @@ public class ItemExChangeCenter : MonoBehaviour
     void Update()
     {
         // Delays the swap by about one frame, so both Receive calls land first.
-        if(a)
+        if(IsSwap)
         {
             Invoke("InfoTransform", Time.deltaTime);
-            a = false;
+            IsSwap = false;
         }
     }
 

@@ -100,7 +100,7 @@ public class Slot : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler, IP
             ItemDrag drag = ItemDrag.Instance;
             ItemExChangeCenter.Instance.ReceiveFromInfo(drag.ItemId, drag.ItemAmount, drag.ItemMaxAmount, drag.thisImage.sprite, drag.ItemDurable, drag.ItemMaxDurable);
             ItemExChangeCenter.Instance.ReceiveToInfo(ItemID, Amount, MaxAmount, sprite, gameObject, Itemdurable, ItemMaxDurable);
-            ItemExChangeCenter.Instance.a = true;
+            ItemExChangeCenter.Instance.IsSwap = true;
         }
         if (eventData.button == PointerEventData.InputButton.Right && Intro.instance.IsExchange)
         {

@@ -17,7 +17,7 @@ public class ZombieCreateCenter : MonoBehaviour
     public int[] AppearWave;
 
     [HideInInspector]
-    public bool[] A;
+    public bool[] IsWaveFilled;
     private GameObject spawnedMonster;
     private float BetweenTimer = 7f;
     private float RandomTimer;
@@ -26,7 +26,7 @@ public class ZombieCreateCenter : MonoBehaviour
     void Start()
     {
         NowWaveValue = new int[WaveValueTotal.Length]; //等于真实波数         
-        A = new bool[WaveValueTotal.Length];
+        IsWaveFilled = new bool[WaveValueTotal.Length];
 
         if (Setting.Instance.IsHardMode)
         {
@@ -72,11 +72,11 @@ public class ZombieCreateCenter : MonoBehaviour
         if (!LevelManager.instance.IsBossFight)
         {
             //循环
-            for (int i = 0; i < A.Length; i++) //循环遍历检查波数
+            for (int i = 0; i < IsWaveFilled.Length; i++) //循环遍历检查波数
             {
-                // Only the current wave (WaveCount is 1-based) is filled, and only until its A
-                // flag is set.
-                if (!A[i] && i == (LevelManager.instance.WaveCount - 1))
+                // Only the current wave (WaveCount is 1-based) is filled, and only until
+                // IsWaveFilled is set.
+                if (!IsWaveFilled[i] && i == (LevelManager.instance.WaveCount - 1))
                 {
                     // Monsters are drawn at random until the budget is exactly met, or what is left
                     // of it is below the least value a monster of this wave has; a draw too early
@@ -119,7 +119,7 @@ public class ZombieCreateCenter : MonoBehaviour
                     // A budget that no kept draws can meet exactly stays unmet.
                     if (NowWaveValue[i] == WaveValueTotal[i])
                     {
-                        A[i] = true;
+                        IsWaveFilled[i] = true;
                     }
                 }
             }
