@@ -89,16 +89,16 @@ public class Card : MonoBehaviour
 
     public void OnbuttonDown()
     {
-        bool a = false;
+        bool deselected = false;
 
         // Clicking the active card again deselects it instead of selecting it anew.
         if (PlantCenter.Instance.cardslot == this)
         {
             PlantCenter.Instance.SetCardF();
-            a = true;
+            deselected = true;
         }
 
-        if(!a)
+        if(!deselected)
         {
             if (CanSelect && CameraMove.instance.IsStart)
             {

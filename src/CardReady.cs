@@ -56,7 +56,7 @@ public class CardReady : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
         
         if(Input.GetMouseButtonDown(0) && IsEnter)
         {
-            bool a = false;
+            bool deckFull = false;
             if(!IsSelected)
             {
                 if(CardManager.instance.NowCardAmount <CardManager.instance.MaxCardAmount)
@@ -75,7 +75,7 @@ public class CardReady : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
                 {
                     // Deck full: the flag blocks the IsSelected toggle so the card stays
                     // unselected.
-                    a = true;
+                    deckFull = true;
                 }
                     
             }
@@ -90,7 +90,7 @@ public class CardReady : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
             }
 
 
-            if (!a)
+            if (!deckFull)
             {
                 IsSelected = !IsSelected;
             }
