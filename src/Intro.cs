@@ -90,13 +90,13 @@ public class Intro : MonoBehaviour
     /// <summary>
     /// No lower bound; callers check the cost first.
     /// </summary>
-    public void LoseValue(int a)
+    public void LoseValue(int amount)
     {
-        Value -= a;
+        Value -= amount;
     }
-    public void AddValue(int a)
+    public void AddValue(int amount)
     {
-        Value += a;
+        Value += amount;
     }
 
 }

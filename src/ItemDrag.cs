@@ -106,11 +106,11 @@ public class ItemDrag : MonoBehaviour
         }
     }
 
-    public void AcceptItemInfo(int ID, int A, int MA, Sprite sprite, int durable, int maxDurable)
+    public void AcceptItemInfo(int ID, int amount, int maxAmount, Sprite sprite, int durable, int maxDurable)
     {
         ItemId = ID;
-        ItemAmount = A;
-        ItemMaxAmount = MA;
+        ItemAmount = amount;
+        ItemMaxAmount = maxAmount;
         thisImage.sprite = sprite;
         ItemDurable = durable;
         ItemMaxDurable = maxDurable;

@@ -48,27 +48,27 @@ public class ItemExChangeCenter : MonoBehaviour
         }
     }
 
-    public void ReceiveFromInfo(int ID, int A, int MA, Sprite sprite, int durable, int Mdurable)
+    public void ReceiveFromInfo(int ID, int amount, int maxAmount, Sprite sprite, int durable, int maxDurable)
     {
-        fromAmount = A;
+        fromAmount = amount;
         fromID = ID;
-        fromMaxAmount = MA;
+        fromMaxAmount = maxAmount;
         fromSprite = sprite;
 
         fromDurable = durable;
-        fromMaxDurable = Mdurable;
+        fromMaxDurable = maxDurable;
     }
 
-    public void ReceiveToInfo(int ID, int A, int MA, Sprite sprite, GameObject gameobj, int durable, int Mdurable)
+    public void ReceiveToInfo(int ID, int amount, int maxAmount, Sprite sprite, GameObject gameobj, int durable, int maxDurable)
     {
-        toAmount = A;
+        toAmount = amount;
         toID = ID;
-        toMaxAmount = MA;
+        toMaxAmount = maxAmount;
         toSprite = sprite;
         target = gameobj;
 
         toDurable = durable;
-        toMaxDurable = Mdurable;
+        toMaxDurable = maxDurable;
     }
 
     /// <summary>

@@ -83,11 +83,11 @@ public class Slot : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler, IP
         }
     }
 
-    public void AcceptItemInfo(int ID, int A, int MA, Sprite sprite, int durable, int maxDurable)
+    public void AcceptItemInfo(int ID, int amount, int maxAmount, Sprite sprite, int durable, int maxDurable)
     {
         ItemID = ID;
-        Amount = A;
-        MaxAmount = MA;
+        Amount = amount;
+        MaxAmount = maxAmount;
         this.sprite = sprite;
         Itemdurable = durable;
         ItemMaxDurable = maxDurable;
