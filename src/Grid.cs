@@ -10,16 +10,10 @@ public class Grid : MonoBehaviour
     [HideInInspector]
     public bool HasPlant;
     public SpriteRenderer spriterender;
-    Grid thisone;
-
-    void Start()
-    {
-        thisone = GetComponent<Grid>();
-    }
 
     void Update()
     {
-        if(PlantCenter.Instance.grid == thisone && PlantCenter.Instance.Plant != null && !HasPlant)
+        if(PlantCenter.Instance.grid == this && PlantCenter.Instance.Plant != null && !HasPlant)
         {
             spriterender.enabled = true;
         }
