@@ -22,7 +22,7 @@ public class BagHighLight : MonoBehaviour
     {
         if(isHighLight)
         {
-            _image.color = new Vector4(1f, 1f, 1f, (float) 0.3);
+            _image.color = new Vector4(1f, 1f, 1f, 0.3f);
         }
         else
         {

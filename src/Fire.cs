@@ -17,7 +17,7 @@ public class Fire : MonoBehaviour
     void Update()
     {
         // Moves along local -x at 4 units per second, whatever the frame rate.
-        transform.Translate(-2 * 2 * Time.deltaTime, 0, 0);
+        transform.Translate(-4 * Time.deltaTime, 0, 0);
 
         if (Timer + DisTime < Time.time)
         {

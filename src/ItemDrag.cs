@@ -69,7 +69,7 @@ public class ItemDrag : MonoBehaviour
         // Skipped at zero durability so the bar keeps its last value.
         if(ItemDurable != 0)
         {
-            Bar.fillAmount = (float)( ItemDurable / (float)ItemMaxDurable );
+            Bar.fillAmount = ItemDurable / (float)ItemMaxDurable;
         }
         
 
