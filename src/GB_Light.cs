@@ -3,10 +3,10 @@ using UnityEngine;
 public class GB_Light : MonoBehaviour {
 
 private float timer;
-private Collider collideer;
+private Collider _collider;
 	void Start () 
 	{
-	  collideer=GetComponent<Collider>();	
+	  _collider=GetComponent<Collider>();	
 	}
 
 	void Update () 
@@ -16,12 +16,12 @@ private Collider collideer;
 	  // hit again each cycle for 5 damage.
 	  if(timer>0.05f&&timer<0.1f)
 	  {
-	   collideer.enabled=true;	
+	   _collider.enabled=true;	
 	  }
 	  if(timer>0.1f)
 	  {
 	   timer=0;
-       collideer.enabled=false;	
+       _collider.enabled=false;	
 	  }
 	}
 
